@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the target move count of a level.
+/// </summary>
+public class LevelInfo : MonoBehaviour {
+	public int LevelHamle;
+}
