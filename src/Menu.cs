@@ -62,8 +62,7 @@ public class Menu : MonoBehaviour {
 	public void Select1(int i){
 		if (i == -1) {
 			CurrentLevel = PlayerPrefs.GetInt("CurrentLevel");
-			// Built with a capital L, while the other screens use "level".
-			level = "Level" + CurrentLevel;
+			level = "level" + CurrentLevel;
 	    	MenuAnm.SetTrigger("Out");
 		    iTween.CameraFadeTo(iTween.Hash("amount", 0.5f, "delay", 0, "onComplete", "PLAY", "onCompleteTarget", this.gameObject));
 		    SLoop.GetComponent<AudioSource>().Stop();
