@@ -66,10 +66,7 @@ namespace UnityEngine {
 			}
 			return c;
 		}
-		public void SendMessage (string method) {
-			foreach (MonoBehaviour b in parts.OfType<MonoBehaviour> ().ToList ())
-				Engine.Send (b, method);
-		}
+		public void SendMessage (string method, params object[] args) => Engine.Message (this, method, args);
 		public static GameObject Find (string name) => Engine.Live ().FirstOrDefault (g => g.name == name);
 		public static GameObject[] FindGameObjectsWithTag (string tag) => Engine.Live ().Where (g => g.tag == tag).ToArray ();
 
