@@ -16,13 +16,14 @@ public class RuleTests : GameTest {
 	public void A_button_moves_other_buttons_without_cascading () {
 		Level ();
 		ButtonAction main = Get<ButtonAction> ("Button"), reversed = OtherButton (), opened = OtherButton (), closed = OtherButton ();
+		reversed.Close ();
 		opened.Close ();
-		reversed.kopru = new[] { Get<Transform> ("Bridge").gameObject };
+		reversed.kopru = opened.kopru = new[] { Get<Transform> ("Bridge").gameObject };
 		main.otherButton = new[] { reversed.gameObject };
 		main.otherButtonAc = new[] { opened.gameObject };
 		main.otherButtonKapat = new[] { closed.gameObject };
 		Roll (1, 4);
-		Assert.Equal ((false, true, false), (reversed.buttonKontrol.activeSelf, opened.buttonKontrol.activeSelf, closed.buttonKontrol.activeSelf));
+		Assert.Equal ((true, true, false), (reversed.buttonKontrol.activeSelf, opened.buttonKontrol.activeSelf, closed.buttonKontrol.activeSelf));
 		Assert.False (Get<KopruAction> ("Bridge").KopruKontrol.activeSelf);
 	}
 
