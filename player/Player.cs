@@ -2,6 +2,7 @@
 // for art, sounds and effects), runs the frames and takes typed clicks; PlayerPrefs stay in prefs.txt.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -15,14 +16,21 @@ public static class Player {
 	static void Main () {
 		Scenes ();
 		PlayerPrefs.Load ("prefs.txt");
-		bool quit = false;
-		Application.quitting += () => quit = true;
 		Console.Write (Load ("intro"));
+		Play (Console.In, Console.Out);
+	}
+
+	// Takes commands until the input ends or the game quits.
+	public static void Play (TextReader input, TextWriter output) {
+		bool quit = false;
+		Action quits = () => quit = true;
+		Application.quitting += quits;
 		string line;
-		while (!quit && (line = Console.ReadLine ()) != null) {
-			Console.Write (Do (line));
+		while (!quit && (line = input.ReadLine ()) != null) {
+			output.Write (Do (line));
 			PlayerPrefs.Save ();
 		}
+		Application.quitting -= quits;
 	}
 
 	public static void Scenes () {

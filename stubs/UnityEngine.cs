@@ -182,7 +182,7 @@ namespace UnityEngine {
 	}
 
 	public class Animation : Behaviour {
-		public string clip;
+		string clip;
 		public void Play () => clip = "default";
 		public void Play (string name) => clip = name;
 		public bool IsPlaying (string name) => clip == name;
@@ -274,7 +274,7 @@ namespace UnityEngine {
 		public static bool GetKeyUp (KeyCode key) => up == key;
 	}
 
-	public enum SystemLanguage { English, French, German, Spanish, Turkish, Unknown }
+	public enum SystemLanguage { English, Turkish, Unknown }
 
 	public static class Application {
 		internal static string pending;

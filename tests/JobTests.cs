@@ -1,5 +1,5 @@
-using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -174,8 +174,6 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void Escape_pauses_a_level_and_the_exit_dialog_quits_or_resumes () {
-		bool quit = false;
-		Action quits = () => quit = true;
 		Level ();
 		Do ("key Escape");
 		Assert.Equal ((true, 0f, 0), (Get<Canvas> ("Exit").enabled, Time.timeScale, Cube.kitli));
@@ -183,10 +181,8 @@ public class JobTests : GameTest {
 		Assert.Equal ((false, 1f, 1), (Get<Canvas> ("Exit").enabled, Time.timeScale, Cube.kitli));
 		Do ("key Escape", "Exit Cancel");
 		Assert.Equal ((false, 1f, 1), (Get<Canvas> ("Exit").enabled, Time.timeScale, Cube.kitli));
-		Application.quitting += quits;
-		Do ("key Escape", "Exit Kapat");
-		Application.quitting -= quits;
-		Assert.True (quit);
+		Player.Play (new StringReader ("key Escape\nExit Kapat\nkey Escape\n"), TextWriter.Null);
+		Assert.Equal ((true, 0f), (Get<Canvas> ("Exit").enabled, Time.timeScale));
 	}
 
 	static string Finish (int level, int moves, float timer) {
@@ -242,8 +238,6 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void Home_colours_toggles_and_quits () {
-		bool quit = false;
-		Action quits = () => quit = true;
 		Player.Load ("Home");
 		Do ("Box SetRed 0.5", "Light SetBlue 0.25");
 		Assert.Equal (new Color (0.5f, 1, 1, 1), Get<Renderer> ("Box").material.color);
@@ -256,10 +250,8 @@ public class JobTests : GameTest {
 		Assert.False (Get<Transform> ("Toggle").gameObject.activeSelf);
 		Do ("Toggle ToggleActive");
 		Assert.True (Get<Transform> ("Toggle").gameObject.activeSelf);
-		Application.quitting += quits;
-		Do ("App Quit");
-		Application.quitting -= quits;
-		Assert.True (quit);
+		Player.Play (new StringReader ("Toggle ToggleActive\nApp Quit\nToggle ToggleActive\n"), TextWriter.Null);
+		Assert.False (Get<Transform> ("Toggle").gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -52,10 +52,10 @@ public class RuleTests : GameTest {
 		button.centikR = new[] { spare };
 		Roll (1, 4);
 		Assert.Equal ((spare, shown), (notch.Centik, button.centikR [0]));
-		Assert.Equal (("scaleDownCentik", "scaleUpCentik"), (shown.animation.clip, spare.animation.clip));
+		Assert.Equal ((true, true), (shown.animation.IsPlaying ("scaleDownCentik"), spare.animation.IsPlaying ("scaleUpCentik")));
 		Do ("Canvas MenuInOut", "Canvas Select 0", "wait 0.2");
 		Assert.Equal ((shown, spare), (notch.Centik, button.centikR [0]));
-		Assert.Equal (("scaleUpCentik", "scaleDownCentik"), (shown.animation.clip, spare.animation.clip));
+		Assert.Equal ((true, true), (shown.animation.IsPlaying ("scaleUpCentik"), spare.animation.IsPlaying ("scaleDownCentik")));
 		Assert.Equal (("sag", "1", -90f), (Get<Transform> ("Notch").GetChild (1).name, Get<Transform> ("Notch").GetChild (1).tag, Get<Transform> ("Notch").rotation.eulerAngles.y));
 	}
 
@@ -64,11 +64,11 @@ public class RuleTests : GameTest {
 		Level ();
 		KopruAction bridge = Get<KopruAction> ("Bridge");
 		Do ("Bridge Kapat");
-		Assert.Equal ((true, null), (bridge.KopruKontrol.activeSelf, bridge.Kopru.animation.clip));
+		Assert.Equal ((true, false), (bridge.KopruKontrol.activeSelf, bridge.Kopru.animation.IsPlaying ("bridgeClose")));
 		Do ("Bridge Ac", "Bridge Ac");
-		Assert.Equal ((false, false, "bridgeOpen"), (bridge.KopruKontrol.activeSelf, Get<Collider> ("Bridge").isTrigger, bridge.Kopru.animation.clip));
+		Assert.Equal ((false, false, true), (bridge.KopruKontrol.activeSelf, Get<Collider> ("Bridge").isTrigger, bridge.Kopru.animation.IsPlaying ("bridgeOpen")));
 		Do ("Bridge Action");
-		Assert.Equal ((true, true, "bridgeClose"), (bridge.KopruKontrol.activeSelf, Get<Collider> ("Bridge").isTrigger, bridge.Kopru.animation.clip));
+		Assert.Equal ((true, true, true), (bridge.KopruKontrol.activeSelf, Get<Collider> ("Bridge").isTrigger, bridge.Kopru.animation.IsPlaying ("bridgeClose")));
 	}
 
 	[Theory]
