@@ -65,7 +65,7 @@ public static class Player {
 	static void Click (string[] name, string method, string arg) {
 		GameObject g = Engine.Objects.Where (o => o.name == name [0]).ElementAtOrDefault (name.Length > 1 ? int.Parse (name [1]) : 0);
 		if (g == null) {
-			Console.WriteLine ("no object " + string.Join ("#", name));
+			Console.Error.WriteLine ("no object " + string.Join ("#", name));
 			return;
 		}
 		for (Transform t = g.transform; t != null; t = t.parent)
@@ -85,7 +85,7 @@ public static class Player {
 			}
 			return;
 		}
-		Console.WriteLine ("no method " + method + " on " + g.name);
+		Console.Error.WriteLine ("no method " + method + " on " + g.name);
 	}
 
 	static string Show () {
