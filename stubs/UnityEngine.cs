@@ -33,7 +33,7 @@ namespace UnityEngine {
 			return g;
 		}
 		public static Object FindObjectOfType (Type t) => FindObjectsOfType (t).FirstOrDefault ();
-		public static Object[] FindObjectsOfType (Type t) => Engine.Live ().SelectMany (g => g.parts).Where (t.IsInstanceOfType).ToArray ();
+		public static Object[] FindObjectsOfType (Type t) => Engine.Parts<Component> ().Where (t.IsInstanceOfType).ToArray ();
 	}
 
 	public class GameObject : Object {
@@ -314,7 +314,6 @@ namespace UnityEngine {
 	public static class Physics {
 		static HashSet<(Collider, Collider)> pairs = new HashSet<(Collider, Collider)> ();
 
-		static IEnumerable<Collider> Colliders () => Engine.Live ().SelectMany (g => g.parts).OfType<Collider> ();
 		static void Box (Collider c, out Vector3 lo, out Vector3 hi) {
 			Vector3 half = c.transform.localScale * 0.5f;
 			lo = c.transform.position - half;
@@ -331,7 +330,7 @@ namespace UnityEngine {
 
 		// Hits the first solid (non-trigger) box along the ray that does not hold its origin.
 		public static bool Raycast (Vector3 origin, Vector3 direction, float distance) {
-			foreach (Collider c in Colliders ().Where (c => !c.isTrigger)) {
+			foreach (Collider c in Engine.Parts<Collider> ().Where (c => !c.isTrigger)) {
 				Box (c, out Vector3 lo, out Vector3 hi);
 				float near = 0, far = distance;
 				bool inside = true;
@@ -354,7 +353,7 @@ namespace UnityEngine {
 		}
 
 		internal static void Step () {
-			foreach (Rigidbody r in Engine.Live ().SelectMany (g => g.parts).OfType<Rigidbody> ()) {
+			foreach (Rigidbody r in Engine.Parts<Rigidbody> ()) {
 				if (r.useGravity && !r.isKinematic) {
 					r.velocity.y -= 9.81f * Time.deltaTime;
 					r.transform.position += r.velocity * Time.deltaTime;
@@ -362,7 +361,7 @@ namespace UnityEngine {
 				else
 					r.velocity = Vector3.zero;
 			}
-			List<Collider> all = Colliders ().ToList ();
+			List<Collider> all = Engine.Parts<Collider> ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
@@ -396,6 +395,7 @@ namespace UnityEngine {
 
 		public static IEnumerable<GameObject> Objects => objects.ToList ();
 		internal static List<GameObject> Live () => objects.Where (g => g.activeInHierarchy).ToList ();
+		internal static List<T> Parts<T> () => Live ().SelectMany (g => g.parts).OfType<T> ().ToList ();
 		public static void Scene (string name, Action build) => scenes [name] = build;
 		public static void Tap (KeyCode key) => Input.tapped = key;
 
@@ -434,7 +434,7 @@ namespace UnityEngine {
 			foreach (Timed t in timed.Where (t => t.due <= Time.time + 0.0001f).OrderBy (t => t.due).ToList ())
 				if (timed.Remove (t) && (t.owner is null || t.owner))
 					t.act ();
-			List<MonoBehaviour> live = Live ().SelectMany (g => g.parts).OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
+			List<MonoBehaviour> live = Parts<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 			foreach (MonoBehaviour b in live.Where (b => !b.started)) {
 				b.started = true;
 				Send (b, "Start");
