@@ -61,7 +61,7 @@ public class Menu : MonoBehaviour {
 	/// </summary>
 	public void Select1(int i){
 		if (i == -1) {
-			CurrentLevel = PlayerPrefs.GetInt("CurrentLevel");
+			CurrentLevel = Mathf.Min(PlayerPrefs.GetInt("CurrentLevel"), LevelNames.levelNames.Count - 1);
 			level = "level" + CurrentLevel;
 	    	MenuAnm.SetTrigger("Out");
 		    iTween.CameraFadeTo(iTween.Hash("amount", 0.5f, "delay", 0, "onComplete", "PLAY", "onCompleteTarget", this.gameObject));

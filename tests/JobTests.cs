@@ -37,6 +37,10 @@ public class JobTests : GameTest {
 			Do ("Menu Select1 " + button, "wait 1.1");
 			Assert.Equal (scene, Scene);
 		}
+		PlayerPrefs.SetInt ("CurrentLevel", 54);
+		Player.Load ("Home");
+		Do ("Menu Select1 -1", "wait 1.1");
+		Assert.Equal ("level53", Scene);
 	}
 
 	[Fact]
