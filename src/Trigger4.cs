@@ -7,10 +7,6 @@ using UnityEngine;
 /// </summary>
 public class Trigger4 : MonoBehaviour {
 
-   public Trigger4()
-    {
-
-    }
    /// <summary>
    /// Runs every physics step while a collider overlaps, so Lleft is rewritten each step; several
    /// matching tags in one step leave the last one's result.
