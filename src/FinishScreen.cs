@@ -60,14 +60,12 @@ public class FinishScreen : MonoBehaviour {
 		Res();
         Set ();
 
-		string pllevel2;
         int total = 0;
         // Star total across every level: stars are kept per level under "yildiz" plus the index,
         // and a level never played counts as 0.
         for (int i = 0; i < LevelNames.levelNames.Count; i++)
         {
-            pllevel2 = "yildiz" + i;
-            total = total + PlayerPrefs.GetInt(pllevel2);
+            total = total + PlayerPrefs.GetInt("yildiz" + i);
         }
         // Thresholds are checked highest first so one finish grants at most one step;
         // "MovementCount" only ever rises, so each reward is shown once. Example: 50 stars with
@@ -180,13 +178,11 @@ public class FinishScreen : MonoBehaviour {
 	        PlayerPrefs.SetFloat(plPoint, point);
 	    }
 
-        string plpoint2;
         float total2 = 0;
         // TotalPoint is rebuilt from every level's best score, so replays never count twice.
         for (int i = 0; i < LevelNames.levelNames.Count; i++)
         {
-            plpoint2 = "point" + i;
-            total2 = total2 + PlayerPrefs.GetFloat(plpoint2);
+            total2 = total2 + PlayerPrefs.GetFloat("point" + i);
         }
         PlayerPrefs.SetInt("TotalPoint", (int)total2);
 
@@ -235,7 +231,7 @@ public class FinishScreen : MonoBehaviour {
 		SAclone =Instantiate(Amb, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 	}
 	/// <summary>
-	/// 0 replays, 1 goes to the next level, -1 goes home. After the last of 54 levels, Next resets
+	/// 0 replays, 1 goes to the next level, -1 goes home. After the last level, Next resets
 	/// Clevel to 0 and goes home, since no scene follows.
 	/// </summary>
 	public void Select (int i){
@@ -248,7 +244,7 @@ public class FinishScreen : MonoBehaviour {
 
 		else if (i == 1) {
 			Go = "level" + (level + 1);
-		    if (level + 1 >= 54)
+		    if (level + 1 >= LevelNames.levelNames.Count)
 		    {
 		        PlayerPrefs.SetInt("Clevel", 0);
 		        Go = "Home";

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Index is the level number and must match the scene "level" plus index; FinishScreen treats 54
-/// entries as the last level.
+/// Index is the level number and must match the scene "level" plus index.
 /// </summary>
 public static class LevelNames {
     public static List<string> levelNames = new List<string>() {
