@@ -222,23 +222,23 @@ public class ButtonAction : MonoBehaviour {
 
 		if (OrtakCentik.Length>0 && OrtakYon1.Length>0 && OrtakYon2.Length>0 && OrtakCentik.Length==OrtakYon1.Length && OrtakCentik.Length==OrtakYon2.Length && OrtakYon2.Length==OrtakYon1.Length) {
 			for (int i = 0; i < OrtakCentik.Length; i++) {
-				CentikAction yon=OrtakCentik[i].GetComponent<CentikAction>();
-				if (yon.yon=="sag") {
+				CentikAction centikAction=OrtakCentik[i].GetComponent<CentikAction>();
+				if (centikAction.yon=="sag") {
 					iTween.RotateTo(OrtakCentik[i], new Vector3(0,-90,0), 0.1f);
 					OrtakCentik[i].transform.GetChild(1).transform.tag="1";
 					OrtakCentik[i].transform.GetChild(1).transform.name="sag";
 				}
-				else if (yon.yon=="ust") {
+				else if (centikAction.yon=="ust") {
 					iTween.RotateTo(OrtakCentik[i], new Vector3(0,180,0), 0.1f);
 					OrtakCentik[i].transform.GetChild(1).transform.tag="4";
 					OrtakCentik[i].transform.GetChild(1).transform.name="ust";
 				}
-				else if (yon.yon=="sol") {
+				else if (centikAction.yon=="sol") {
 					iTween.RotateTo(OrtakCentik[i], new Vector3(0,90,0), 0.1f);
 					OrtakCentik[i].transform.GetChild(1).transform.tag="3";
 					OrtakCentik[i].transform.GetChild(1).transform.name="sol";
 				}
-				else if (yon.yon=="alt") {
+				else if (centikAction.yon=="alt") {
 					iTween.RotateTo(OrtakCentik[i], new Vector3(0,0,0), 0.1f);
 					OrtakCentik[i].transform.GetChild(1).transform.tag="2";
 					OrtakCentik[i].transform.GetChild(1).transform.name="alt";
