@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : GameTest {
+public class SceneTests : GameTest {
 	[Fact]
 	public void Intro_goes_Home_after_its_fade_out_and_Escape_skips_it () {
 		Player.Load ("intro");
